@@ -1,0 +1,14 @@
+namespace PELDEBEX.ServerCluster.Rip.PrintManager
+{
+    public interface IWorkerDao
+    {
+    }
+
+    public interface IExtensionDao
+    {
+    }
+
+    public interface IFileTypeDao
+    {
+    }
+}
