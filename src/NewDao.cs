@@ -51,8 +51,11 @@ namespace PELDEBEX.ServerCluster.Rip.PrintManager
             // The stored copy is reloaded and flagged, so changes on the passed-in object are not
             // saved.
             Extension eEntity = Load(extension.Id);
-            eEntity.IsRemoved = true;
-            Update(eEntity);
+            if (eEntity != null)
+            {
+                eEntity.IsRemoved = true;
+                Update(eEntity);
+            }
         }
     }
 

@@ -101,6 +101,7 @@ public class DaoTests
     {
         FileType fileType = NewFileType("pdf");
         _fileTypeDao.Delete(fileType);
+        _extensionDao.Delete(fileType.Extension);
         _workerDao.Delete(fileType.Extension.Worker);
         Assert.Null(_fileTypeDao.FindByName("pdf"));
         Assert.Equal(Guid.Empty, fileType.Extension.Worker.Id);
