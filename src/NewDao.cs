@@ -108,11 +108,11 @@ namespace PELDEBEX.ServerCluster.Rip.PrintManager
 
         public override void Delete(FileType fileType)
         {
-            FileType sEntity = Load(fileType.Id);
-            if (sEntity != null)
+            FileType fEntity = Load(fileType.Id);
+            if (fEntity != null)
             {
-                sEntity.IsRemoved = true;
-                Update(sEntity);
+                fEntity.IsRemoved = true;
+                Update(fEntity);
             }
         }
     }
